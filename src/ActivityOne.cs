@@ -137,10 +137,10 @@ public class ActivityOne : MonoBehaviour {
 		}
 		if(gyroScopeJug==true)
 		{
-			GameObject.Find("BlenderBody").transform.Rotate (0, 0, -Mathf.Clamp (10f*(Input.acceleration.x)*(100f), 1, 0),Space.Self);
+			GameObject.Find("BlenderBody").transform.Rotate (0, 0, -Mathf.Clamp (10f*(Input.acceleration.x)*(100f), 0, 1),Space.Self);
 			if(GameObject.Find("BlenderBody").transform.eulerAngles.z>=260f)
 			{
-				if(CookiesBowl.transform.eulerAngles.z<=270f)
+				if(GameObject.Find("BlenderBody").transform.eulerAngles.z<=270f)
 				{
 					Debug.Log("Yes it is jug.");
 					iTween.RotateTo (GameObject.Find("BlenderBody"), iTween.Hash ("z", -100f,"delay",1,"easetype",iTween.EaseType.linear,"time",.5f,"oncomplete","PanWithParticale","oncompletetarget",this.gameObject));

@@ -9,19 +9,12 @@ using System.Collections.Generic;
 [DefaultExecutionOrder(-100)]
 public class GestureCapturePoints : MonoBehaviour {
 
-	// The path is resampled to N even points; a point's turn is measured K points either side.
-	const int N = 64;
-	const int K = 3;
-	// Cosine of the sharpest turn that is not a corner (about 50 degrees).
-	const float CornerCos = 0.64f;
-	// Strokes smaller than this many pixels are taps or wiggles.
-	const float MinSize = 10f;
-	// A stroke is closed when it comes back within this share of its path length to the start.
-	const float CloseShare = 0.15f;
-	// Largest spread of the distance to the centre, over its mean, that still counts as round.
-	const float MaxSpread = 0.25f;
-	// Least area a diamond encloses, as a share of its size squared (a scribble encloses none).
-	const float MinFill = 0.15f;
+	// Paths are resampled to N even points; a turn over K points past 40 degrees (CornerCos) is a
+	// corner, where a circle turns about 23. Strokes reaching under MinSize pixels are taps; closed
+	// means back near the start within CloseShare of the length; round means the distance to the
+	// centre spreads under MaxSpread of its mean; a diamond encloses over MinFill of its size squared.
+	const int N = 64, K = 3;
+	const float CornerCos = 0.766f, MinSize = 10f, CloseShare = 0.15f, MaxSpread = 0.25f, MinFill = 0.15f;
 
 	List<Vector2> points = new List<Vector2>();
 
@@ -42,32 +35,24 @@ public class GestureCapturePoints : MonoBehaviour {
 			points.Clear();
 			GameManager.Instance.gestureShapName = shape;
 			// Circles stir the butter (processOne) or mix the egg (processtwo).
-			if(shape == "circle" || shape == "RCircle")
-			{
-				if(GameManager.Instance.processOne)
-					GameManager.Instance.gestureCount++;
-				if(GameManager.Instance.processtwo)
-					GameManager.Instance.eggGustureCount++;
-			}
+			bool round = shape == "circle" || shape == "RCircle";
+			if(round && GameManager.Instance.processOne)
+				GameManager.Instance.gestureCount++;
+			if(round && GameManager.Instance.processtwo)
+				GameManager.Instance.eggGustureCount++;
 		}
 	}
 
 	static string Classify(List<Vector2> raw)
 	{
-		if(raw.Count < 2)
-			return string.Empty;
-		Vector2 min = raw[0], max = raw[0];
+		// Size is the stroke's reach from its start, so it does not change as the stroke turns.
+		float size = 0f, length;
 		foreach(Vector2 p in raw)
-		{
-			min = new Vector2(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y));
-			max = new Vector2(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y));
-		}
-		float size = Mathf.Max(max.x - min.x, max.y - min.y);
+			size = Mathf.Max(size, (p - raw[0]).magnitude);
 		if(size < MinSize)
 			return string.Empty;
-		float length;
 		List<Vector2> r = Resample(raw, out length);
-		// The point of the second half nearest the start; cutting there drops an overshoot.
+		// Closed if the second half comes back near the start; cutting there drops an overshoot.
 		int end = N - 1;
 		for(int i = N / 2; i < N; i++)
 			if((r[i] - r[0]).magnitude < (r[end] - r[0]).magnitude)
@@ -77,32 +62,27 @@ public class GestureCapturePoints : MonoBehaviour {
 		r = r.GetRange(0, end + 1);
 		r.Add(r[0]);
 		r = Resample(r, out length);
-		// Over the N - 1 points of the loop: centre, signed area (positive is anticlockwise) and spread.
+		// Over the N - 1 points of the loop: centre, signed area (positive is anticlockwise), spread.
 		Vector2 c = new Vector2(0f, 0f);
+		for(int i = 0; i < N - 1; i++)
+			c += r[i] * (1f / (N - 1));
 		float area = 0f, mean = 0f, square = 0f;
 		for(int i = 0; i < N - 1; i++)
 		{
-			c += r[i] * (1f / (N - 1));
-			area += (r[i].x * r[i + 1].y - r[i + 1].x * r[i].y) * 0.5f;
-		}
-		for(int i = 0; i < N - 1; i++)
-		{
 			float d = (r[i] - c).magnitude;
+			area += (r[i].x * r[i + 1].y - r[i + 1].x * r[i].y) * 0.5f;
 			mean += d / (N - 1);
 			square += d * d / (N - 1);
 		}
-		float spread = Mathf.Sqrt(Mathf.Max(0f, square - mean * mean)) / mean;
 		int corners = Corners(r, true);
 		if(corners == 4 && Mathf.Abs(area) > MinFill * size * size)
 			return "diamond";
-		if(corners <= 2 && spread < MaxSpread)
+		if(corners <= 2 && Mathf.Sqrt(Mathf.Max(0f, square - mean * mean)) < MaxSpread * mean)
 			return area > 0f ? "circle" : "RCircle";
 		return string.Empty;
 	}
 
-	/// <summary>
-	/// Spreads N points evenly along the path, so drawing speed and point count do not matter.
-	/// </summary>
+	// Spreads N points evenly along the path, so drawing speed and point count do not matter.
 	static List<Vector2> Resample(List<Vector2> pts, out float length)
 	{
 		length = 0f;
@@ -129,19 +109,15 @@ public class GestureCapturePoints : MonoBehaviour {
 		return r;
 	}
 
-	/// <summary>
-	/// Counts runs of sharp turns. A loop wraps round, so a corner at the start counts once; an open
-	/// path skips its K end points.
-	/// </summary>
+	// Counts runs of sharp turns between the K steps up to a point and the K steps after the next.
+	// A loop wraps round, so a corner at the start counts once; an open path skips its ends.
 	static int Corners(List<Vector2> r, bool loop)
 	{
 		int m = loop ? N - 1 : N, count = 0;
 		bool[] sharp = new bool[m];
-		for(int i = 0; i < m; i++)
+		for(int i = loop ? 0 : K; i < (loop ? m : m - K - 1); i++)
 		{
-			if(!loop && (i < K || i >= m - K))
-				continue;
-			Vector2 a = r[i] - r[(i - K + m) % m], b = r[(i + K) % m] - r[i];
+			Vector2 a = r[i] - r[(i - K + m) % m], b = r[(i + K + 1) % m] - r[(i + 1) % m];
 			sharp[i] = a.x * b.x + a.y * b.y < CornerCos * a.magnitude * b.magnitude;
 		}
 		for(int i = 0; i < m; i++)

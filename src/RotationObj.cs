@@ -34,7 +34,7 @@ public class RotationObj : MonoBehaviour {
         {
             ValueShowText.text = "gyro is zero with value of " + Input.gyro.attitude.z;
         }
-       else if (Input.gyro.attitude.x > 0)
+       else if (Input.gyro.attitude.z > 0)
         {
             ValueShowText.text = "gyro is positive with value of " + Input.gyro.attitude.z;
         }

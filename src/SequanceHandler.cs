@@ -45,16 +45,13 @@ public class SequanceHandler : MonoBehaviour {
 		  }
 		}
 	}
-	/// <summary>
-	/// Fifth is also enabled here, so two buttons can be clicked at this step.
-	/// </summary>
 	public void FirstButton()
 	{
 	  First.enabled=true;
 	  Second.enabled=false;
 	  Third.enabled=false;
 	  Fourth.enabled=false;
-      Fifth.enabled=true;		  
+      Fifth.enabled=false;		  
 	
 	  ActiveBtnCheck(0);
 	}	

@@ -12,7 +12,7 @@ public class iTween : MonoBehaviour
 
     string kind;                 // name of the launching method: "MoveTo", "RotateTo", ...
     float? x, y, z;              // axes given by the caller; null leaves that axis as it is
-    bool isLocal, started, stopped;
+    bool isLocal, running, stopped;   // running: delay over, start value taken
     float delay, time, elapsed, applied;   // applied: eased progress already added (RotateAdd)
     EaseType? ease;              // null: default curve (easeOutExpo)
     LoopType loop;
@@ -45,7 +45,7 @@ public class iTween : MonoBehaviour
         Transform tr = target.transform;
         Vector3 now = tr.localScale;
         Vector3 goal = new Vector3(Num(args, "x") ?? now.x, Num(args, "y") ?? now.y, Num(args, "z") ?? now.z);
-        float smoothing = Mathf.Clamp01(Time.deltaTime / Math.Max(Num(args, "time") ?? 1f, Eps));
+        float smoothing = Mathf.Clamp01(Time.deltaTime / Math.Max(Num(args, "time") ?? 0.05f, Eps));
         tr.localScale = now + (goal - now) * smoothing;
     }
 
@@ -111,7 +111,7 @@ public class iTween : MonoBehaviour
     void Update()
     {
         if (stopped) return;
-        if (!started)
+        if (!running)
         {
             if (delay > Eps) { delay -= Time.deltaTime; return; }
             Begin();
@@ -128,8 +128,8 @@ public class iTween : MonoBehaviour
     // Sets the driven value for progress t (1 = end of the cycle, reached exactly).
     void Apply(float t)
     {
-        if (IsShake)
-            Value = t >= 1f ? from : from + to * Punch(t);
+        if (IsShake)   // swings about six times a second, dying away; exactly back at the start at the end
+            Value = t >= 1f ? from : from + to * ((1f - t) * MathF.Sin(elapsed * 40f));
         else if (kind == "RotateAdd")
         {
             // Adds only this frame's share, so several RotateAdds on one object add up.
@@ -144,10 +144,10 @@ public class iTween : MonoBehaviour
     // Takes the start value once the delay is over; a newer tween replaces an older one of its kind.
     void Begin()
     {
-        started = true;
+        running = true;
         if (kind != "RotateAdd")
             foreach (iTween other in gameObject.GetComponents<iTween>())
-                if (other != this && other.started && other.kind == kind)
+                if (other != this && other.running && other.kind == kind)
                     other.Kill();
         from = Value;
         if (kind == "RotateTo")
@@ -189,14 +189,11 @@ public class iTween : MonoBehaviour
             case EaseType.easeOutElastic: return 1f - MathF.Pow(2f, -10f * t) * MathF.Cos(t * 2f * pi / 0.3f);
             case EaseType.easeOutSine: return MathF.Sin(t * pi / 2f);
             case EaseType.easeInExpo: return t <= 0f ? 0f : MathF.Pow(2f, 10f * (t - 1f));
-            case EaseType.punch: return Punch(t);
+            case EaseType.punch: return (1f - t) * MathF.Sin(t * 20f * pi);   // a kick that swings and dies away
             case EaseType.easeOutBounce: return 1f - MathF.Pow(1f - t, 3f) * MathF.Abs(MathF.Cos(3.5f * pi * t));
             case EaseType.easeInOutSine: return (1f - MathF.Cos(pi * t)) / 2f;
             case EaseType.easeInOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
             default: return 1f - MathF.Pow(2f, -10f * t);   // easeOutExpo
         }
     }
-
-    // A kick that swings back and forth and dies away: 0 at both ends.
-    static float Punch(float t) => MathF.Sin(t * 20f * MathF.PI) * (1f - t);
 }
