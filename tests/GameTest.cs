@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -14,10 +16,15 @@ public abstract class GameTest
 		Player.Start();
 	}
 
-	/// <summary>Plays the commands as a person would type them.</summary>
-	protected static void Play(params string[] commands)
+	/// <summary>Plays the commands as a person would type them; returns what the game printed.</summary>
+	protected static string Play(params string[] commands)
 	{
-		foreach (string command in commands) Player.Run(command);
+		var output = new StringWriter();
+		TextWriter before = Console.Out;
+		Console.SetOut(output);
+		try { foreach (string command in commands) Player.Run(command); }
+		finally { Console.SetOut(before); }
+		return output.ToString();
 	}
 
 	protected static GameObject Obj(string name) => Player.Find(name);
