@@ -109,6 +109,7 @@ public static partial class Levels
 		oven.tag = "Oven";
 		var dial = Obj("OvenDial").At(4.4f, 1.6f, -1).Box(0.3f, 0.3f);
 		dial.tag = "OvenBtn";
+		dial.transform.localEulerAngles = new Vector3(180, 0, 0);   // at rest where RotateBack turns it back to
 		var ovenStep = Obj("OvenStep").AddComponent<Oven>();
 		ovenStep.DailougeBox = talk.gameObject; ovenStep.textSprits = text[10..11];
 		ovenStep.OvenMechine = oven; ovenStep.OvenMechineAnim = oven.GetComponent<Animator>(); ovenStep.OvenBtnRotate = dial;

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,16 +21,6 @@ public class CookiesMakerTests : GameTest
 		if (n > 4) Play("button Fourth", "wait 4", "click Oven", "wait 1.6", "click Tray", "wait 4.1", "hold OvenDial 1.2", "wait 20");
 	}
 
-	/// <summary>What the game prints (sounds, ads, pages opened) while the commands play.</summary>
-	static string Heard(params string[] commands)
-	{
-		TextWriter was = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try { Play(commands); } finally { Console.SetOut(was); }
-		return log.ToString();
-	}
-
 	static bool Enabled(string button) => Get<Button>(button).enabled;
 	static bool Active(string name) => Obj(name).activeInHierarchy;
 	static string Texture(string name) => Get<Renderer>(name).sharedMaterial.mainTexture?.name;
@@ -49,7 +37,7 @@ public class CookiesMakerTests : GameTest
 		string[] texture = { null, "Mix1", "Mix2", "Mix2", "Mix3", "Mix3", "Mix3", "Mix4", "Mix4", "Mix5", "Mix5", "Mix5", "Mix5" };
 		foreach (string expected in texture)
 		{
-			Assert.Contains("sound MixingSouce", Heard(Stir));
+			Assert.Contains("sound MixingSouce", Play(Stir));
 			Assert.Equal(expected, Texture("ButterSuger"));
 		}
 		Assert.NotEqual(0, Obj("ButterSuger").transform.eulerAngles.y);
@@ -73,7 +61,8 @@ public class CookiesMakerTests : GameTest
 		Play("wait 20");
 		Assert.True(Get<ParticleSystem>("VanilaPart").isPlaying && Get<ParticleSystem>("SodaParticle").isPlaying && Active("OrthoCamera"));
 		Times(14, Stir);
-		Assert.False(Enabled("Third"));
+		Play("wait 1.2");
+		Assert.True(Active("OrthoCamera") && !Enabled("Third"));
 		Play(Stir, "wait 1.2");
 		Assert.Equal("Mix5", Texture("RawEgg"));
 		Assert.True(Active("Main Camera") && Get<AudioSource>("Welldone").isPlaying && Enabled("Third") && !Enabled("Second"));
@@ -100,12 +89,13 @@ public class CookiesMakerTests : GameTest
 		Assert.True(Active("OvenCamera") && Get<Animator>("Oven").GetBool("OvenAnim"));
 		Assert.Equal(new Vector3(3.13f, 2.6f, -2.28f).ToString(), Obj("Tray").transform.position.ToString());
 		Play("click Tray", "wait 4.1", "hold OvenDial 0.98");
-		Assert.Equal(210, Obj("OvenDial").transform.eulerAngles.x, 2);
+		Assert.Equal(30, Obj("OvenDial").transform.eulerAngles.x, 2);
 		Assert.False(Get<ParticleSystem>("FireLight").isPlaying);
 		Play("hold OvenDial 0.08");
 		Assert.True(Get<ParticleSystem>("FireLight").isPlaying && Get<AudioSource>("Ovenprocess").isPlaying);
 		Play("wait 20");
 		Assert.True(Active("BakedTray") && !Active("Tray") && Active("Main Camera") && Get<AudioSource>("Fantastic").isPlaying);
+		Assert.Equal(180, Obj("OvenDial").transform.eulerAngles.x, 2);
 		Assert.True(Enabled("Fifth") && !Enabled("Fourth"));
 	}
 
@@ -119,7 +109,7 @@ public class CookiesMakerTests : GameTest
 		Assert.All(Enumerable.Range(1, 6), i => Assert.Equal("Chocolate", Get<Renderer>("Cream" + i).sharedMaterial.name));
 		Assert.True(Get<ParticleSystem>("ChocolateCream").isPlaying && !Get<ParticleSystem>("MangoCream").isPlaying);
 		Assert.True(Obj("Cream1").transform.localScale.x > 0.9f && Obj("Cream6").transform.localScale.x == 0);
-		string heard = Heard("hold Whipping Bag 9");
+		string heard = Play("hold Whipping Bag 9");
 		Assert.True(Obj("Cream6").transform.localScale.x > 0.9f && Obj("Whipping Bag").transform.position.x < -10);
 		Assert.Contains("ads: Unity Ads ad asked for", heard);
 		Assert.True(Get<Animator>("Main Camera").GetBool("ShowToping"));
@@ -138,7 +128,7 @@ public class CookiesMakerTests : GameTest
 			Assert.Equal(buttons.Select((b, i) => i < shown), buttons.Select(b => Get<Image>(b).enabled));
 			Play("wait 1");
 		}
-		Assert.Contains("open https://play.google.com/store/apps/details?id=com.examplestudio.cookiegame", Heard("button Rate"));
+		Assert.Contains("open https://play.google.com/store/apps/details?id=com.examplestudio.cookiegame", Play("button Rate"));
 		Play("button Replay", "wait 0.1");
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.True(!GameManager.Instance.MixtureComplete && !Active("LastPanel") && Enabled("First"));
