@@ -54,7 +54,7 @@ public static partial class Levels
 		mixer.ChessBowl = new[] { Obj("BowlSugar").At(-2, 1.9f), Obj("BowlSourCream").At(-2, 1.9f) };
 
 		// The cake's view: the knife, the pan's ring, the toppings and the end buttons.
-		four.PanCake = five.CamAnimation = Camera("PanCake", 0, 10, 2).Hide();
+		four.PanCake = five.CamAnimation = Camera("PanCake", 0, 10, 2, typeof(Animator)).Hide();
 		five.Knif = Obj("Knif").At(0, 10.5f);
 		five.panUpper = Obj("panUpper").At(0, 10);
 		five.ToppingItems = new GameObject[4];
@@ -85,15 +85,6 @@ public static partial class Levels
 	}
 
 	static GameObject Find(string name) => Player.Find(name);
-
-	/// <summary>A camera tagged "MainCamera", with an Animator, over the world point x, y.</summary>
-	static GameObject Camera(string name, float x, float y, float size)
-	{
-		var camera = Obj(name, typeof(Camera), typeof(Animator)).At(x, y, -10);
-		camera.tag = "MainCamera";
-		camera.GetComponent<Camera>().orthographicSize = size;
-		return camera;
-	}
 
 	/// <summary>The step buttons "First" to "Fifth" on the panel "ButtonsPanel", wired to the starters, with SequanceHandler's highlights.</summary>
 	static GameObject Steps(params UnityEngine.Events.UnityAction[] starters)

@@ -12,19 +12,12 @@ public static partial class Levels
 	/// </summary>
 	public static void CookiesMaker()
 	{
-		GameObject View(string name, float x, float y, float size, params Type[] parts)
-		{
-			var made = Obj(name, Append(parts, typeof(Camera))).At(x, y, -10);
-			made.tag = "MainCamera";
-			made.GetComponent<Camera>().orthographicSize = size;
-			return made;
-		}
 		GameObject Shown(string name, GameObject parent, params Type[] parts) => Ui(name, parent, Append(parts, typeof(Image)));
 		Image Hint(string name, GameObject parent) => Shown(name, parent, typeof(Animator)).GetComponent<Image>();
 
-		var main = View("Main Camera", 0.1f, 1.6f, 1, typeof(Animator), typeof(LastScene));
-		var stir = View("OrthoCamera", 0.13f, 1.55f, 0.5f).Hide();
-		var ovenView = View("OvenCamera", 3.5f, 1.8f, 1.5f, typeof(Animator)).Hide();
+		var main = Camera("Main Camera", 0.1f, 1.6f, 1, typeof(Animator), typeof(LastScene));
+		var stir = Camera("OrthoCamera", 0.13f, 1.55f, 0.5f).Hide();
+		var ovenView = Camera("OvenCamera", 3.5f, 1.8f, 1.5f, typeof(Animator)).Hide();
 		main.GetComponent<Animator>().BindClip("ShowToping", 2, "AnimationComplete", 1);
 		var canvas = Obj("Canvas", typeof(Canvas));
 		canvas.GetComponent<Canvas>().worldCamera = main.GetComponent<Camera>();

@@ -77,6 +77,15 @@ public static partial class Levels
 		return made;
 	}
 
+	/// <summary>A camera tagged "MainCamera" over the world point x, y, its view 2 * size world units high.</summary>
+	static GameObject Camera(string name, float x, float y, float size, params Type[] parts)
+	{
+		var made = Obj(name, Append(parts, typeof(Camera))).At(x, y, -10);
+		made.tag = "MainCamera";
+		made.GetComponent<Camera>().orthographicSize = size;
+		return made;
+	}
+
 	/// <summary>A box collider of the given size, for clicks, drags and drops.</summary>
 	static GameObject Box(this GameObject made, float width, float height, float depth = 1)
 	{

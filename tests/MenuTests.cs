@@ -51,22 +51,32 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void MoreOpensTheAddressAndEscapeQuits()
+	public void MoreOpensTheAddress()
 	{
 		Assert.Contains("open https://play.google.com/store/apps/developer?id=ExampleStudio", Play("button More"));
+	}
+
+	[Fact]
+	public void EscapeQuits()
+	{
 		Play("key Escape");
 		Assert.True(Application.quitting);
 	}
 
 	[Fact]
-	public void SecondPlayButtonSoundsAndLoadsTheNextLevelWhileTheMusicPlaysOn()
+	public void SecondPlayButtonSoundsAndLoadsTheNextLevel()
 	{
-		Play("wait 0.1");
-		AudioSource music = Get<AudioSource>("Bg");
 		string output = Play("button Play2");
 		Assert.Contains("sound PlaySound", output);
 		Assert.Contains("level 1 grannyOptamized", output);
-		Play("wait 1");
+	}
+
+	[Fact]
+	public void MusicPlaysOnAcrossLevelLoads()
+	{
+		Play("wait 0.1");
+		AudioSource music = Get<AudioSource>("Bg");
+		string output = Play("button Play2", "wait 1", "key Escape", "wait 0.1");
 		Assert.Same(music, Get<AudioSource>("Bg"));
 		Assert.True(music.isPlaying);
 		Assert.DoesNotContain("sound Bg", output);
