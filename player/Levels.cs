@@ -44,7 +44,7 @@ public static partial class Levels
 	/// <summary>A UI object, with a RectTransform, under the parent.</summary>
 	static GameObject Ui(string name, GameObject parent, params Type[] parts)
 	{
-		var made = new GameObject(name, Array.Find(parts, p => p == typeof(RectTransform)) == null ? Append(parts, typeof(RectTransform)) : parts);
+		var made = new GameObject(name, Append(parts, typeof(RectTransform)));
 		return parent == null ? made : made.Under(parent);
 	}
 
