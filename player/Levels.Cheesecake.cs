@@ -18,7 +18,7 @@ public static partial class Levels
 		one.Camera1 = Camera("BlenderCamera", 4.5f, 3, 2.5f);
 		two.HotPlateCamera = Camera("HotPlateCamera", -1, 2, 3);
 		one.sequanceHandle = two.sequanceHandle = three.sequanceHandle = Steps(one.FirstActivityStarter, one.SecondActivityStarter, three.ThirdActivityStarter, four.CameraChangeToCakeBowl, null);
-		one.UIButtonsPanel = two.UIButtonsPanel = three.UIButtonsPanel = Find("ButtonsPanel");
+		one.UIButtonsPanel = two.UIButtonsPanel = three.UIButtonsPanel = Player.Find("ButtonsPanel");
 		one.CookiesBlender = Obj("CookiesBlender");
 
 		// The blender, drawn in hundredths: the jug "BlenderBody" with its cap, the mix and the buttons.
@@ -83,8 +83,6 @@ public static partial class Levels
 		five.Arrow = Ui("Arrow", null);
 		five.UpArrow = Ui("UpArrow", null);
 	}
-
-	static GameObject Find(string name) => Player.Find(name);
 
 	/// <summary>The step buttons "First" to "Fifth" on the panel "ButtonsPanel", wired to the starters, with SequanceHandler's highlights.</summary>
 	static GameObject Steps(params UnityEngine.Events.UnityAction[] starters)
