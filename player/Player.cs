@@ -161,7 +161,8 @@ public static class Player
 		{
 			string state = part switch
 			{
-				Renderer r => $"{(r.enabled ? "shown" : "hidden")}, material {r.sharedMaterial.name}, texture {r.sharedMaterial.mainTexture?.name}",
+				Renderer r => $"{(r.enabled ? "shown" : "hidden")}, material {r.sharedMaterial.name}, texture {r.sharedMaterial.mainTexture?.name}, offset {r.sharedMaterial.GetTextureOffset("_MainTex")}",
+				MeshFilter f => "vertices " + string.Join(" ", f.mesh.vertices.Select(v => v.y.ToString("0.###", CultureInfo.InvariantCulture))),
 				Image i => $"{(i.enabled ? "shown" : "hidden")}, sprite {i.sprite?.name}, fill {i.fillAmount:0.##}",
 				Button b => b.enabled ? "enabled" : "disabled",
 				Text x => "\"" + x.text + "\"",

@@ -93,6 +93,7 @@ public class ButterMixing : MonoBehaviour {
         if (Input.GetKey(KeyCode.Escape))
         {
             Application.LoadLevel(0);
+            GameManager.Instance.Rest();
         }
 	}
 

@@ -135,12 +135,14 @@ public class CookiesMakerTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_EscapeGoesToTheMenu()
+	public void Job15_EscapeGoesToTheMenuAndTheNextGameStartsAtStepOne()
 	{
-		Play("button Play", "button Cookies", "wait 2", "key Escape", "wait 0.1");
+		PlayToStep(2);
+		Play("key Escape", "wait 0.1");
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.False(Application.quitting);
 		Assert.NotNull(Obj("MainMenu"));
+		Assert.DoesNotContain("cannot be tapped", Play("button Play", "button Cookies", "wait 12", "button First"));
 	}
 
 	[Fact]

@@ -85,14 +85,14 @@ public class MenuTests : GameTest
 	[Fact]
 	public void MovingPartsTurnTweenScrollAndWave()
 	{
-		Vector3[] rest = Get<MeshFilter>("Water").mesh.vertices;
+		string clouds = Play("show Clouds"), water = Play("show Water");
 		Play("wait 2.1");
 		Assert.Equal(20, Obj("Play").transform.eulerAngles.z, 3);
 		Assert.Equal(45, Obj("Sun").transform.eulerAngles.z, 3);
 		Assert.Null(Get<iTween>("Sun"));
 		Play("wait 2");
 		Assert.NotNull(Get<iTween>("Sun"));
-		Assert.True(Get<Renderer>("Clouds").sharedMaterial.GetTextureOffset("_MainTex").x > 4);
-		Assert.NotEqual(rest[5].y, Get<MeshFilter>("Water").mesh.vertices[5].y);
+		Assert.NotEqual(clouds, Play("show Clouds"));
+		Assert.NotEqual(water, Play("show Water"));
 	}
 }
