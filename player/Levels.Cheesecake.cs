@@ -6,6 +6,7 @@ public static partial class Levels
 	/// <summary>Level 1, "grannyOptamized": the cheesecake, in the kitchen at x -3..7, y -2..6, the cake's view at y 10.</summary>
 	public static void Cheesecake()
 	{
+		Obj("GameManagerCake", typeof(GameManagerCake));
 		foreach (string sound in new[] { "Button", "Button2", "BlenderCap", "Grinder", "HotPlate", "Pour", "ElectricMixer", "Toping", "swipe" })
 			Obj(sound, typeof(AudioSource));
 		var main = Camera("Main Camera", 2, 2, 4);

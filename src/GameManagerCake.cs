@@ -1,24 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// The cheesecake level's shared state. A plain class like GameManager, so it lives for the whole
-/// run; it is created on first access to Instance.
+/// The cheesecake level's shared state, a script on a level-1 object: unlike GameManager it is
+/// made anew with each load of the level, so every game starts with its flags false.
 /// </summary>
-public class GameManagerCake {
+public class GameManagerCake : MonoBehaviour {
 
-	private static GameManagerCake instance;
+	public static GameManagerCake Instance;
 	public bool activityOne;
 	public bool activityFive;
 	public bool mixerStart;
 
-	public static GameManagerCake Instance
+	void Awake ()
 	{
-		get
-		{
-			if (instance == null)
-				instance = new GameManagerCake ();
-			return instance;
-		}
+		Instance = this;
 	}
-	private GameManagerCake () { }
 }

@@ -92,10 +92,12 @@ public class CheesecakeTests : GameTest
 	}
 
 	[Fact]
-	public void EscapeGoesBackToTheMenu()
+	public void EscapeGoesBackToTheMenuAndTheNextCakeWaitsForStepOne()
 	{
-		Play("button Play2", "wait 0.1", "key Escape");
+		Play(ToBowlInBlender);
+		Play("key Escape");
 		Assert.Equal(0, Application.loadedLevel);
+		Assert.DoesNotContain("sound BlenderCap", Play("button Play", "button ChessCake", "wait 0.2", "click CapBlend"));
 	}
 
 	[Fact]

@@ -11,8 +11,7 @@ public abstract class GameTest
 {
 	protected GameTest()
 	{
-		foreach (var shared in new[] { typeof(GameManager), typeof(GameManagerCake) })
-			shared.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		typeof(GameManager).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		Player.Start();
 	}
 
