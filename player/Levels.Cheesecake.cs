@@ -22,9 +22,10 @@ public static partial class Levels
 		one.UIButtonsPanel = two.UIButtonsPanel = three.UIButtonsPanel = Player.Find("ButtonsPanel");
 		one.CookiesBlender = Obj("CookiesBlender");
 
-		// The blender, drawn in hundredths: the jug "BlenderBody" with its cap, the mix and the buttons.
-		var blender = Obj("blender").At(4.749f, 1.53f);
-		blender.transform.localScale = Vector3.one * 0.01f;
+		// The blender, drawn in hundredths and turned to face the pan, its local x to the left: the jug
+		// "BlenderBody" with its cap, the mix and the buttons.
+		var blender = Obj("blender").At(3.664f, 1.53f);
+		blender.transform.localScale = new Vector3(-0.01f, 0.01f, 0.01f);
 		var body = Obj("BlenderBody").Box(100, 140).Under(blender);
 		body.transform.localPosition = new Vector3(-54.9f, 147, 0);
 		Obj("CapBlend").Box(80, 30).Under(body).GetComponent<BoxCollider>().center = new Vector3(0, 85, -5);

@@ -27,6 +27,10 @@ public class CheesecakeTests : GameTest
 	{
 		PlayAll(ToBowlInBlender, ToJugOverPan);
 		Assert.Equal(19, Obj("CookieMix").transform.childCount);
+		Vector3 jug = Obj("BlenderBody").transform.position, pan = Obj("PaneWithBase").transform.position;
+		Assert.True(Mathf.Abs(jug.x - pan.x) < 0.75f && jug.y > pan.y);
+		Vector3 seen = Camera.main.WorldToScreenPoint(jug);
+		Assert.True(Obj("Main Camera").activeSelf && seen.x > 0 && seen.x < 800 && seen.y > 0 && seen.y < 600);
 		Play("wait 2");
 		Assert.Equal(0, Obj("BlenderBody").transform.eulerAngles.z);
 		string output = Play(Pour);
