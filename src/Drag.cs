@@ -19,7 +19,8 @@ public class Drag : MonoBehaviour {
     bool downMove;
     void OnMouseDown()
     {
-        // screenPoint is never set here, so its z is 0. The grab offset is taken at that depth.
+        // screenPoint keeps the tool's depth. The grab offset is taken at that depth.
+        screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
         offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
         Cursor.visible = false;
         if (ActionDownEvent != null)
@@ -30,8 +31,8 @@ public class Drag : MonoBehaviour {
 
     void OnMouseDrag()
     {
-        // Input.mousePosition has z 0, so this matches the depth used for the offset.
-        Vector3 cursorScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z);
+        // The same depth as the offset.
+        Vector3 cursorScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
         Vector3 cursorPosition = Camera.main.ScreenToWorldPoint(cursorScreenPoint) + offset;
 
         // Keeps the tool inside its working box: x -0.082 to 0.336, y 1.5 to 1.6, z -0.2 to 0.226.

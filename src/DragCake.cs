@@ -14,8 +14,9 @@ public class DragCake : MonoBehaviour {
 
     void OnMouseDown()
     {
-        // screenPoint is never set, so both the offset and the drag use depth 0. The offset keeps
+        // screenPoint keeps the object's depth for both the offset and the drag. The offset keeps
         // the grab point under the cursor.
+        screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
         offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
         Cursor.visible = false;
 

@@ -73,6 +73,9 @@ public class CheesecakeTests : GameTest
 		Assert.Equal(new[] { "Topping2" }, new[] { 1, 2, 3, 4 }.Select(i => "Topping" + i).Where(t => Obj(t).activeSelf));
 		Play("drag Topping2 0.5 10.5");
 		Assert.Equal(new Vector3(0.5f, 10.5f, 0), Obj("Topping2").transform.position);
+		Get<Camera>("PanCake").orthographic = false;
+		Play("drag Topping2 -0.5 10.2");
+		Assert.Equal(new Vector3(-0.5f, 10.2f, 0).ToString(), Obj("Topping2").transform.position.ToString());
 		Play("button Clear");
 		Assert.False(Obj("Topping2").activeSelf);
 		Assert.Contains("Unity Ads ad asked for", Play("button Next", "wait 5.1"));

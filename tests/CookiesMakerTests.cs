@@ -43,6 +43,9 @@ public class CookiesMakerTests : GameTest
 		Assert.NotEqual(0, Obj("ButterSuger").transform.eulerAngles.y);
 		Play("drag Spatula 2 3");
 		Assert.Equal(new Vector3(0.336f, 1.6f, 0).ToString(), Obj("Spatula").transform.position.ToString());
+		Get<Camera>("OrthoCamera").orthographic = false;
+		Play("drag Spatula 0.2 1.55");
+		Assert.Equal(new Vector3(0.2f, 1.55f, 0).ToString(), Obj("Spatula").transform.position.ToString());
 		Assert.False(Get<AudioSource>("MixingSouce").isPlaying || Active("Main Camera"));
 		Play(Stir, "wait 1.2");
 		Assert.True(Active("Main Camera") && Get<AudioSource>("VeryGood").isPlaying && Enabled("Second") && !Enabled("First"));
