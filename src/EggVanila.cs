@@ -94,7 +94,7 @@ public class EggVanila : MonoBehaviour {
 					GameManager.Instance.eggHitcount++;
 				}	
 				}	
-				else
+				else if((GameManager.Instance.gestureShapName == "diamond") || (GameManager.Instance.gestureShapName=="arrow"))
 				{
 					arrowImage.enabled=false;
 				    gassturePanel.SetActive(false);
@@ -192,7 +192,7 @@ public class EggVanila : MonoBehaviour {
 		
 		Egg.SetActive(true);
 		 
-		iTween.MoveTo(Egg,iTween.Hash("x",0.844f,"y",1.957f,"z",-0.158f,"easetype","lieaner","delay",1f,"time",1f,"oncomplete","appearArrow","oncompletetarget",gameObject));
+		iTween.MoveTo(Egg,iTween.Hash("x",0.844f,"y",1.957f,"z",-0.158f,"easetype","linear","delay",1f,"time",1f,"oncomplete","appearArrow","oncompletetarget",gameObject));
 		// Armed at once, although the egg is still moving, so swipes made during the move already
 		// count.
 		egghit=true;
@@ -212,12 +212,12 @@ public class EggVanila : MonoBehaviour {
 		EggRawAnim.Play();
 		
 		GameObject.Find("EggCrack").GetComponent<AudioSource>().Play();
-		iTween.MoveTo(GameObject.Find("RawEgg"),iTween.Hash("x",0.056f,"y",1.478f,"z",-0.226f,"easetype","lieaner","delay",0.5f,"time",1f,"oncomplete","BreakEggBack","oncompletetarget",gameObject));
+		iTween.MoveTo(GameObject.Find("RawEgg"),iTween.Hash("x",0.056f,"y",1.478f,"z",-0.226f,"easetype","linear","delay",0.5f,"time",1f,"oncomplete","BreakEggBack","oncompletetarget",gameObject));
 	}
 	void BreakEggBack()
 	{
 		// x of -10 moves the shell off screen; finishing chains to the vanilla and soda sequence.
-		iTween.MoveTo(Egg,iTween.Hash("x",-10.056f,"y",1.478f,"z",-0.226f,"easetype","lieaner","delay",1f,"time",0.5f,"oncomplete","VanilaParticle","oncompletetarget",gameObject));
+		iTween.MoveTo(Egg,iTween.Hash("x",-10.056f,"y",1.478f,"z",-0.226f,"easetype","linear","delay",1f,"time",0.5f,"oncomplete","VanilaParticle","oncompletetarget",gameObject));
 	
 	}
 	
@@ -241,7 +241,7 @@ public class EggVanila : MonoBehaviour {
 		
 		// The 1.5 s tween delay sits inside the following 1 s wait, so the cap animation begins
 		// while the bottle is still moving.
-		iTween.MoveTo(Valinla,iTween.Hash("x",0.634f,"y",1.813f,"z",-0.074f,"easetype","lieaner","delay",1.5f,"time",0.5f));
+		iTween.MoveTo(Valinla,iTween.Hash("x",0.634f,"y",1.813f,"z",-0.074f,"easetype","linear","delay",1.5f,"time",0.5f));
 		
 		yield return new WaitForSeconds(1f);
 		
@@ -259,7 +259,7 @@ public class EggVanila : MonoBehaviour {
 		
 		iTween.RotateTo(Valinla,iTween.Hash("z",0f,"easetype",iTween.EaseType.linear,"time",0.5f));
 		
-		iTween.MoveTo(Valinla,iTween.Hash("x",-10.634f,"y",1.813f,"z",-0.074f,"easetype","lieaner","delay",0.5f,"time",0.5f));
+		iTween.MoveTo(Valinla,iTween.Hash("x",-10.634f,"y",1.813f,"z",-0.074f,"easetype","linear","delay",0.5f,"time",0.5f));
 	
 		yield return new WaitForSeconds(2f);
 	
@@ -269,7 +269,7 @@ public class EggVanila : MonoBehaviour {
 		
 		yield return new WaitForSeconds(1f);
 		
-		iTween.MoveTo(Soda,iTween.Hash("x",0.670f,"y",2.180f,"z",-0.152f,"easetype","lieaner","time",0.5f));
+		iTween.MoveTo(Soda,iTween.Hash("x",0.670f,"y",2.180f,"z",-0.152f,"easetype","linear","time",0.5f));
 		
 		yield return new WaitForSeconds(1f);
 		
@@ -279,7 +279,7 @@ public class EggVanila : MonoBehaviour {
 		yield return new WaitForSeconds(1f);
 		
 		iTween.RotateTo(Soda,iTween.Hash("z",0f,"easetype",iTween.EaseType.linear,"time",0.5f));
-		iTween.MoveTo(Soda,iTween.Hash("x",10.6f,"y",1.813f,"z",-0.074f,"easetype","lieaner","delay",0.5f,"time",1f));
+		iTween.MoveTo(Soda,iTween.Hash("x",10.6f,"y",1.813f,"z",-0.074f,"easetype","linear","delay",0.5f,"time",1f));
 		yield return new WaitForSeconds(2f);
 		
 		Maincamera.GetComponent<Animator>().SetBool("Egg90Deg",true);

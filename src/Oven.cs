@@ -254,7 +254,9 @@ public class Oven : MonoBehaviour {
 	  
 	  GameObject.Find("Fantastic").GetComponent<AudioSource>().Play();
 	  
-	  // Points the canvas at the main camera again now that the orthographic one is off.
+	  // Puts the canvas back in camera space, pointed at the main camera, now that the orthographic
+	  // one is off.
+	  GameObject.Find("Canvas").GetComponent<Canvas>().renderMode = RenderMode.ScreenSpaceCamera;
 	  GameObject.Find("Canvas").GetComponent<Canvas>().worldCamera=Maincamera.GetComponent<Camera>();
 	  
 	  sqActive.GetComponent<SequanceHandler>().FifthButton();
