@@ -93,7 +93,7 @@ public class ButterMixing : MonoBehaviour {
         if (Input.GetKey(KeyCode.Escape))
         {
             Application.LoadLevel(0);
-            GameManager.Instance.Rest();
+            GameManager.Instance.Reset();
         }
 	}
 

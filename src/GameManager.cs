@@ -43,7 +43,7 @@ public class GameManager{
     /// Clears every flag and counter. Strings become empty, whereas before the first call they are
     /// null.
     /// </summary>
-    public void Rest()
+    public void Reset()
     {
         processOne = false;
         processtwo = false;

@@ -57,9 +57,9 @@ public class LastScene : MonoBehaviour {
 		 switch(name)
 		 {
 			case "home":
-			// Rest runs after LoadLevel is requested, since the level switch only completes later.
+			// Reset runs after LoadLevel is requested, since the level switch only completes later.
 			Application.LoadLevel (0);
-			GameManager.Instance.Rest();
+			GameManager.Instance.Reset();
 			break;
 			
 			case "rate":
@@ -68,7 +68,7 @@ public class LastScene : MonoBehaviour {
 			
 			case"replay":
 			Application.LoadLevel (Application.loadedLevel);
-			GameManager.Instance.Rest();
+			GameManager.Instance.Reset();
 			break;
 		 }  
 	}
