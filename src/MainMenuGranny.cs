@@ -71,11 +71,11 @@ public class MainMenuGranny : MonoBehaviour {
 	public void ChessCakeMaker () {
 		StartCoroutine(LoadLevel ("grannyOptamized"));
 	}
-	IEnumerator LoadLevel(string Trackname){
+	IEnumerator LoadLevel(string levelName){
 		LoadingScreen.SetActive (true);
 		// The progress bar in Update polls this operation; until it is set, the bar stays
 		// untouched.
-		asyncOperation=Application.LoadLevelAsync(Trackname);
+		asyncOperation=Application.LoadLevelAsync(levelName);
 		yield return asyncOperation;	
 	}
 	void Update () {

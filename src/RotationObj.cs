@@ -9,9 +9,9 @@ public class RotationObj : MonoBehaviour {
 
     public Text ValueShowText;
     public GameObject cubeRotate;
-    private float initialOrientationX; 
-    private float initialOrientationY;
-    private float initialOrientationZ;
+    private float initialRateX; 
+    private float initialRateY;
+    private float initialRateZ;
    
     // Use this for initialization
     void Start () {
@@ -21,9 +21,9 @@ public class RotationObj : MonoBehaviour {
 
         // The rate is sampled once at start; z is negated so that adding the live rate below
         // cancels the starting rate.
-        initialOrientationX = Input.gyro.rotationRateUnbiased.x;
-        initialOrientationY = Input.gyro.rotationRateUnbiased.y;
-        initialOrientationZ = -Input.gyro.rotationRateUnbiased.z;
+        initialRateX = Input.gyro.rotationRateUnbiased.x;
+        initialRateY = Input.gyro.rotationRateUnbiased.y;
+        initialRateZ = -Input.gyro.rotationRateUnbiased.z;
     }
 	
 	// Update is called once per frame
@@ -43,7 +43,7 @@ public class RotationObj : MonoBehaviour {
             ValueShowText.text = "gyro is negitive with value of " + Input.gyro.attitude.z;
         }
         // Rotate is per frame, so the spin speed depends on frame rate.
-        cubeRotate.transform.Rotate(0, 0, 10*(initialOrientationZ+Input.gyro.rotationRateUnbiased.z));
+        cubeRotate.transform.Rotate(0, 0, 10*(initialRateZ+Input.gyro.rotationRateUnbiased.z));
 	}
 
   
