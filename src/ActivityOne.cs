@@ -212,7 +212,7 @@ public class ActivityOne : MonoBehaviour {
 		// and shifts the higher indices down.
 		for(int i=18;i>=0;i--)
 		{
-			CookiesBowl.transform.GetChild(i).transform.SetParent(GameObject.Find("CookieMix").transform);
+			CookiesBowl.transform.GetChild(i).SetParent(GameObject.Find("CookieMix").transform);
 		}
 		iTween.MoveTo (CookiesBowl, iTween.Hash ("x",-21.35f , "y",4f , "delay",1, "easetype", iTween.EaseType.easeInExpo, "time", 0.2f));
 		GameObject.Find ("CapBlend").AddComponent<DragCakes> ();

@@ -8,8 +8,7 @@ public class ButtonRotation : MonoBehaviour {
 	void Start () {
         // Turns by the negated value, so the default -20 rotates +20 degrees about z, once at
         // start.
-        float zValue = rotationValue*-1;
-        gameObject.transform.Rotate(new Vector3(0, 0, zValue));
+        gameObject.transform.Rotate(new Vector3(0, 0, -rotationValue));
 	}
 
 	// Update is called once per frame

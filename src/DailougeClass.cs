@@ -21,19 +21,19 @@ public class DailougeClass : MonoBehaviour {
        }
        else
        {
-           DailougeBox.GetComponent<Image>().sprite = textImage;
+           DailougeBox.sprite = textImage;
        }
 
        // Scale-in starts from zero scale; any other type starts full size but transparent, to fade
        // in.
        if (AnimationType == "DailougScaleIn")
        {
-           BigDailougeBox.GetComponent<Transform>().localScale = new Vector3(0, 0, 0);
+           BigDailougeBox.transform.localScale = new Vector3(0, 0, 0);
        }
        else
        {
            BigDailougeBox.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
-           BigDailougeBox.GetComponent<Image>().color = new Color(1f, 1f, 1f, 0);
+           BigDailougeBox.color = new Color(1f, 1f, 1f, 0);
        }
 
        DailougeAnimator.SetBool(AnimationType, true);

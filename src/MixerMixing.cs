@@ -121,7 +121,7 @@ public class MixerMixing : MonoBehaviour
         {
             // Disabling this component stops Update, so MixerStop is reached only once.
             GameObject.Find("ActivityOne").GetComponent<ActivityThree>().MixerStop();
-            GetComponent<MixerMixing>().enabled = false;
+            enabled = false;
         }
 
     }
