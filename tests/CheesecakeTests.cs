@@ -30,7 +30,7 @@ public class CheesecakeTests : GameTest
 		Vector3 jug = Obj("BlenderBody").transform.position, pan = Obj("PaneWithBase").transform.position;
 		Assert.True(Mathf.Abs(jug.x - pan.x) < 0.75f && jug.y > pan.y);
 		Vector3 seen = Camera.main.WorldToScreenPoint(jug);
-		Assert.True(Obj("Main Camera").activeSelf && seen.x > 0 && seen.x < 800 && seen.y > 0 && seen.y < 600);
+		Assert.True(Obj("Main Camera").activeSelf && seen.x > 0 && seen.x < Screen.width && seen.y > 0 && seen.y < Screen.height);
 		Play("wait 2");
 		Assert.Equal(0, Obj("BlenderBody").transform.eulerAngles.z);
 		string output = Play(Pour);

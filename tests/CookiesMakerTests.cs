@@ -26,7 +26,7 @@ public class CookiesMakerTests : GameTest
 	static string Texture(string name) => Get<Renderer>(name).sharedMaterial.mainTexture?.name;
 
 	[Fact]
-	public void Job9_ButterAndSugarStirred()
+	public void ButterAndSugarArePouredAndStirred()
 	{
 		PlayToStep(1);
 		Assert.Equal("Text2", Get<Image>("DailougeText").sprite.name);
@@ -52,7 +52,7 @@ public class CookiesMakerTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_EggVanillaAndSodaMixed()
+	public void EggCracksAndVanillaAndSodaAreMixedIn()
 	{
 		PlayToStep(2);
 		Play("button Second", "wait 3");
@@ -72,7 +72,7 @@ public class CookiesMakerTests : GameTest
 	}
 
 	[Fact]
-	public void Job11_SixCubesOnTheTray()
+	public void SixSwipesScoopSixCubesOntoTheTray()
 	{
 		PlayToStep(3);
 		Play("button Third", "wait 5.2");
@@ -85,7 +85,7 @@ public class CookiesMakerTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_Oven()
+	public void OvenTakesTheTrayAndBakesWhenTheDialIsTurned()
 	{
 		PlayToStep(4);
 		Play("button Fourth", "wait 4", "click Oven", "wait 1.6");
@@ -103,7 +103,7 @@ public class CookiesMakerTests : GameTest
 	}
 
 	[Fact]
-	public void Job13_CreamPipedOnSixCookies()
+	public void CreamOfTheChosenFlavourIsPipedOnSixCookies()
 	{
 		PlayToStep(5);
 		Play("button Fifth");
@@ -120,7 +120,7 @@ public class CookiesMakerTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_EndScreen()
+	public void EndScreenShowsItsButtonsInTurnAndReplays()
 	{
 		PlayToStep(5);
 		Play("button Fifth", "button Mango", "wait 1", "hold Whipping Bag 13", "wait 2.4");
@@ -138,7 +138,7 @@ public class CookiesMakerTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_EscapeGoesToTheMenuAndTheNextGameStartsAtStepOne()
+	public void EscapeGoesToTheMenuAndTheNextGameStartsAtStepOne()
 	{
 		PlayToStep(2);
 		Play("key Escape", "wait 0.1");
