@@ -32,7 +32,7 @@ public class DailougeClass : MonoBehaviour {
        }
        else
        {
-           BigDailougeBox.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+           BigDailougeBox.transform.localScale = new Vector3(1f, 1f, 1f);
            BigDailougeBox.color = new Color(1f, 1f, 1f, 0);
        }
 
